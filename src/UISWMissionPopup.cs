@@ -613,6 +613,9 @@ public class UISWMissionPopup : MonoBehaviour
     /// </summary>
     void ReceiveItemCoinOrDiamond(SuperWingsMissionManager.swMissionAward awardType, GameObject iconObj, int awardAmt)
     {
+        // Update counts the currency text up by the fields, as for a daily mission.
+        this.awardType = awardType;
+        this.awardAmt = awardAmt;
         if (awardType == SuperWingsMissionManager.swMissionAward.coin)
         {
             creatPresentIconCoin(iconObj);

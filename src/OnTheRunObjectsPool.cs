@@ -1,0 +1,7 @@
+public class OnTheRunObjectsPool
+{
+    public enum ObjectType
+    {
+        Explosion
+    }
+}

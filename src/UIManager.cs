@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIManager : MonoBehaviour
+{
+    /// <summary>
+    /// The page shown now.
+    /// </summary>
+    public GameObject ActivePage;
+}
