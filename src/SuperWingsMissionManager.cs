@@ -87,7 +87,7 @@ public class SuperWingsMissionManager : MonoBehaviour
     {
         new SuperWingsMission(swMissionCategory.daily, 1, "Play 2 races", 2, swMissionAward.coin, 300),
         new SuperWingsMission(swMissionCategory.daily, 2, "Fire 50 bullets", 50, swMissionAward.coin, 500),
-        new SuperWingsMission(swMissionCategory.daily, 3, "Use a turbo", 1, swMissionAward.diamond, 5)
+        new SuperWingsMission(swMissionCategory.daily, 3, "Use a turbo", 1, swMissionAward.diamond, 10)
     };
 
     public static SuperWingsMissionManager Instance

@@ -39,6 +39,13 @@ public abstract class SceneTest
         return GameObject.Find(path);
     }
 
+    // sdkLeftDownFlag, sdkLeftUpFlag, sdkRightDownFlag, sdkRightUpFlag.
+    protected static bool[] Flags()
+    {
+        OnTheRunGameplay g = OnTheRunGameplay.Instance;
+        return new[] { g.sdkLeftDownFlag, g.sdkLeftUpFlag, g.sdkRightDownFlag, g.sdkRightUpFlag };
+    }
+
     protected static T Find<T>(string path)
     {
         return GameObject.Find(path).GetComponent<T>();
