@@ -12,7 +12,7 @@ namespace UnityEngine
         static readonly Dictionary<string, List<MethodInfo>> methods = new Dictionary<string, List<MethodInfo>>();
         internal bool awoken, started, enabledState;
 
-        internal void Reset()
+        internal void ClearState()
         {
             awoken = started = enabledState = destroyed = false;
         }

@@ -81,7 +81,7 @@ namespace UnityEngine
                 Component clone = (Component)((Object)component).MemberwiseClone();
                 clone.gameObject = copy;
                 if (clone is MonoBehaviour behaviour)
-                    behaviour.Reset();
+                    behaviour.ClearState();
                 copy.components.Add(clone);
             }
             foreach (Transform child in original.transform)
