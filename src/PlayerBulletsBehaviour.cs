@@ -57,7 +57,7 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 	{
 		if(other.transform.gameObject.tag=="Traffic")							// VEHICLE AS
 		{
-			Instantiate(hitExplorsion,transform.position,new Quaternion(0,0,0,0));
+			Instantiate(hitExplorsion,transform.position,Quaternion.identity);
 			
 			OpponentKinematics tempTra = other.gameObject.gameObject.GetComponent<OpponentKinematics>();
             OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(base.gameObject.transform.position, OnTheRunObjectsPool.ObjectType.Explosion);
@@ -71,7 +71,7 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 		{
 			if(objectDamage)
 				objectDamage.setDamagedFlag(true);
-			Instantiate(hitExplorsion,transform.position,new Quaternion(0,0,0,0));
+			Instantiate(hitExplorsion,transform.position,Quaternion.identity);
 			
 			OpponentKinematics tempPolice = other.gameObject.gameObject.GetComponent<OpponentKinematics>();
 			

@@ -9,7 +9,9 @@ public class PropsManager : MonoBehaviour
     {
         PROTECT,
         TRANSFORM,
-        TURBO
+        TURBO,
+        HEART,
+        REVIVE
     }
 
     protected static PropsManager instance = null;

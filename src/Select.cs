@@ -10,15 +10,15 @@ public class Select : MonoBehaviour
     public GameObject StartGameObject;//初始父组件
     protected static Select instance = null;
     /// <summary>
-    /// Falls back to new Select() when Awake has not yet run, which builds a MonoBehaviour outside
-    /// a GameObject. Callers should read it only after the scene's Select has woken.
+    /// Falls back to the scene's active Select when Awake has not yet run, and is null while there
+    /// is none.
     /// </summary>
     public static Select _instance
     {
         get
         {
             if (instance == null)
-                instance = new Select();
+                instance = FindObjectOfType<Select>();
             return instance;
         }
     }
@@ -92,7 +92,7 @@ public class Select : MonoBehaviour
         this.transform.SetParent(StartGameObject.transform);
         ButtonFunction btnFun = StartGameObject.GetComponent<ButtonFunction>();
         this.transform.localScale = new Vector3(btnFun.scaleX, btnFun.scaleY, transform.localScale.z);
-        this.transform.localPosition = new Vector3(btnFun.posX, btnFun.posY, transform.position.z);
+        this.transform.localPosition = new Vector3(btnFun.posX, btnFun.posY, transform.localPosition.z);
 
         // In the level-select scenes this also resets both level rows to level 1 and the row state
         // to content. It then fires the start button's hover event so its highlight matches the
@@ -271,7 +271,7 @@ public class Select : MonoBehaviour
                     transform.SetParent(ParentFunction.onLeft.transform);
                     transform.localPosition = new Vector3(
                         ParentFunction.onLeft.GetComponent<ButtonFunction>().posX,
-                        ParentFunction.onLeft.GetComponent<ButtonFunction>().posY, transform.position.z);
+                        ParentFunction.onLeft.GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                     transform.localScale = new Vector3(
                         ParentFunction.onLeft.GetComponent<ButtonFunction>().scaleX,
                         ParentFunction.onLeft.GetComponent<ButtonFunction>().scaleY,
@@ -296,7 +296,7 @@ public class Select : MonoBehaviour
                         transform.localPosition = new Vector3(
                             ParentFunction.onLeft.GetComponent<ButtonFunction>().posX,
                             ParentFunction.onLeft.GetComponent<ButtonFunction>().posY,
-                            transform.position.z
+                            transform.localPosition.z
                             );
                         transform.localScale = new Vector3(
                             ParentFunction.onLeft.GetComponent<ButtonFunction>().scaleX,
@@ -449,7 +449,7 @@ public class Select : MonoBehaviour
                     transform.SetParent(ParentFunction.onRight.transform);
                     transform.localPosition = new Vector3(
                         ParentFunction.onRight.GetComponent<ButtonFunction>().posX,
-                        ParentFunction.onRight.GetComponent<ButtonFunction>().posY, transform.position.z);
+                        ParentFunction.onRight.GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                     transform.localScale = new Vector3(
                         ParentFunction.onRight.GetComponent<ButtonFunction>().scaleX,
                         ParentFunction.onRight.GetComponent<ButtonFunction>().scaleY,
@@ -476,7 +476,7 @@ public class Select : MonoBehaviour
                         transform.localPosition = new Vector3(
                             ParentFunction.onRight.GetComponent<ButtonFunction>().posX,
                             ParentFunction.onRight.GetComponent<ButtonFunction>().posY,
-                            transform.position.z
+                            transform.localPosition.z
                             );
                         transform.localScale = new Vector3(
                             ParentFunction.onRight.GetComponent<ButtonFunction>().scaleX,
@@ -539,7 +539,7 @@ public class Select : MonoBehaviour
                     transform.SetParent(ParentFunction.onUp.transform);
                     transform.localPosition = new Vector3(
                         ParentFunction.onUp.GetComponent<ButtonFunction>().posX,
-                        ParentFunction.onUp.GetComponent<ButtonFunction>().posY, transform.position.z);
+                        ParentFunction.onUp.GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                     transform.localScale = new Vector3(
                         ParentFunction.onUp.GetComponent<ButtonFunction>().scaleX,
                         ParentFunction.onUp.GetComponent<ButtonFunction>().scaleY,
@@ -564,7 +564,7 @@ public class Select : MonoBehaviour
                         transform.localPosition = new Vector3(
                             ParentFunction.onUp.GetComponent<ButtonFunction>().posX,
                             ParentFunction.onUp.GetComponent<ButtonFunction>().posY,
-                            transform.position.z
+                            transform.localPosition.z
                             );
                         transform.localScale = new Vector3(
                             ParentFunction.onUp.GetComponent<ButtonFunction>().scaleX,
@@ -616,7 +616,7 @@ public class Select : MonoBehaviour
                     transform.SetParent(ParentFunction.onDown.transform);
                     transform.localPosition = new Vector3(
                         ParentFunction.onDown.GetComponent<ButtonFunction>().posX,
-                        ParentFunction.onDown.GetComponent<ButtonFunction>().posY, transform.position.z);
+                        ParentFunction.onDown.GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                     transform.localScale = new Vector3(
                         ParentFunction.onDown.GetComponent<ButtonFunction>().scaleX,
                         ParentFunction.onDown.GetComponent<ButtonFunction>().scaleY,
@@ -637,7 +637,7 @@ public class Select : MonoBehaviour
                 {
                     case NoFocusFrameStory.level1_story:
                         this.transform.SetParent(ParentFunction.storyModeLevel[0].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[0].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[0].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[0].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[0].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.storyModeLevel[0].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.storyModeLevel[0].GetComponent<ButtonFunction>().scaleY,
@@ -645,7 +645,7 @@ public class Select : MonoBehaviour
                         break;
                     case NoFocusFrameStory.level2_story:
                         this.transform.SetParent(ParentFunction.storyModeLevel[1].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[1].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[1].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[1].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[1].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.storyModeLevel[1].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.storyModeLevel[1].GetComponent<ButtonFunction>().scaleY,
@@ -653,7 +653,7 @@ public class Select : MonoBehaviour
                         break;
                     case NoFocusFrameStory.level3_story:
                         this.transform.SetParent(ParentFunction.storyModeLevel[2].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[2].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[2].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[2].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[2].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.storyModeLevel[2].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.storyModeLevel[2].GetComponent<ButtonFunction>().scaleY,
@@ -661,7 +661,7 @@ public class Select : MonoBehaviour
                         break;
                     case NoFocusFrameStory.level4_story:
                         this.transform.SetParent(ParentFunction.storyModeLevel[3].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[3].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[3].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.storyModeLevel[3].GetComponent<ButtonFunction>().posX, ParentFunction.storyModeLevel[3].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.storyModeLevel[3].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.storyModeLevel[3].GetComponent<ButtonFunction>().scaleY,
@@ -677,7 +677,7 @@ public class Select : MonoBehaviour
                 {
                     case NoFocusFrameEndless.level1_Endless:
                         this.transform.SetParent(ParentFunction.endlessModeLevel[0].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[0].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[0].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[0].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[0].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.endlessModeLevel[0].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.endlessModeLevel[0].GetComponent<ButtonFunction>().scaleY,
@@ -685,7 +685,7 @@ public class Select : MonoBehaviour
                         break;
                     case NoFocusFrameEndless.level2_Endless:
                         this.transform.SetParent(ParentFunction.endlessModeLevel[1].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[1].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[1].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[1].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[1].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.endlessModeLevel[1].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.endlessModeLevel[1].GetComponent<ButtonFunction>().scaleY,
@@ -693,7 +693,7 @@ public class Select : MonoBehaviour
                         break;
                     case NoFocusFrameEndless.level3_Endless:
                         this.transform.SetParent(ParentFunction.endlessModeLevel[2].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[2].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[2].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[2].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[2].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.endlessModeLevel[2].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.endlessModeLevel[2].GetComponent<ButtonFunction>().scaleY,
@@ -701,7 +701,7 @@ public class Select : MonoBehaviour
                         break;
                     case NoFocusFrameEndless.level4_Endless:
                         this.transform.SetParent(ParentFunction.endlessModeLevel[3].transform);
-                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[3].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[3].GetComponent<ButtonFunction>().posY, transform.position.z);
+                        this.transform.localPosition = new Vector3(ParentFunction.endlessModeLevel[3].GetComponent<ButtonFunction>().posX, ParentFunction.endlessModeLevel[3].GetComponent<ButtonFunction>().posY, transform.localPosition.z);
                         this.transform.localScale = new Vector3(
                             ParentFunction.endlessModeLevel[3].GetComponent<ButtonFunction>().scaleX,
                             ParentFunction.endlessModeLevel[3].GetComponent<ButtonFunction>().scaleY,
@@ -727,7 +727,7 @@ public class Select : MonoBehaviour
 							transform.localPosition = new Vector3(
 								ParentFunction.onDown.GetComponent<ButtonFunction>().posX,
 								ParentFunction.onDown.GetComponent<ButtonFunction>().posY,
-								transform.position.z
+								transform.localPosition.z
 								);
 							transform.localScale = new Vector3(
 								ParentFunction.onDown.GetComponent<ButtonFunction>().scaleX,

@@ -11,15 +11,15 @@ public class Select_Player : MonoBehaviour
 
     protected static Select_Player instance;
     /// <summary>
-    /// Falls back to new Select_Player() before Awake runs, which builds a MonoBehaviour outside a
-    /// GameObject.
+    /// Falls back to the scene's active Select_Player before Awake runs, and is null while there is
+    /// none.
     /// </summary>
     public static Select_Player _instance
     {
         get
         {
             if (instance == null)
-                instance = new Select_Player();
+                instance = FindObjectOfType<Select_Player>();
             return instance;
         }
     }
@@ -135,7 +135,7 @@ public class Select_Player : MonoBehaviour
             this.transform.localScale = new Vector3(btnFun.scaleX, btnFun.scaleY, transform.localScale.z);
             // Scale and local position come from the target's ButtonFunction. z keeps the current
             // values.
-            this.transform.localPosition = new Vector3(btnFun.posX, btnFun.posY, transform.position.z);
+            this.transform.localPosition = new Vector3(btnFun.posX, btnFun.posY, transform.localPosition.z);
         }
         else
         {

@@ -124,9 +124,9 @@ public class SuperWingsController : MonoBehaviour {
 					}
 				}
 				// New Year case: today is 1 January and the last sign was on the final day of the
-				// previous year. Day 365 covers normal years and day 366 covers leap years.
+				// previous year: day 366 after a leap year and day 365 after any other.
 				if (nowDay == 1) {
-					if ((lastSignedDay == 365 || lastSignedDay == 366) && (nowYear == lastSignedYear + 1)) {
+					if ((lastSignedDay == (DateTime.IsLeapYear(lastSignedYear) ? 366 : 365)) && (nowYear == lastSignedYear + 1)) {
 						if (PlayerPrefs.GetInt("signed_days", 0) < 7) {
 							return PlayerPrefs.GetInt("signed_days", 0) + 1;
 						} else {
@@ -136,7 +136,7 @@ public class SuperWingsController : MonoBehaviour {
 				}
 				// Signed already today, so there is nothing to claim. Callers pass this 0 to
 				// GiftTypeForSign/GiftAmtForSign, which return null for it.
-				if (nowDay == lastSignedDay) {
+				if (nowDay == lastSignedDay && nowYear == lastSignedYear) {
 					return 0;
 				}
 			}
@@ -596,7 +596,7 @@ public class SuperWingsController : MonoBehaviour {
 	/// <summary>
 	/// Writes the streak. It must follow the same rules as SignedDays so that the reward shown
 	/// matches the day stored. Calling it twice on the same day changes nothing, because no branch
-	/// matches when nowDay == lastSignedDay.
+	/// matches when the day and the year are the same.
 	/// </summary>
 	public void Sign() {
 		if (PlayerPrefs.HasKey("sign_date")) {
@@ -611,14 +611,14 @@ public class SuperWingsController : MonoBehaviour {
 					PlayerPrefs.SetInt("signed_days", 1);
 				}
 				PlayerPrefs.SetString("sign_date", DateTime.Now.ToString());
-			} else if (nowDay == 1 && (lastSignedDay == 365 || lastSignedDay == 366) && (nowYear == lastSignedYear + 1)) {
+			} else if (nowDay == 1 && (lastSignedDay == (DateTime.IsLeapYear(lastSignedYear) ? 366 : 365)) && (nowYear == lastSignedYear + 1)) {
 				if (PlayerPrefs.GetInt("signed_days", 0) < 7) {
 					PlayerPrefs.SetInt("signed_days", PlayerPrefs.GetInt("signed_days", 0) + 1);
 				} else {
 					PlayerPrefs.SetInt("signed_days", 1);
 				}
 				PlayerPrefs.SetString("sign_date", DateTime.Now.ToString());
-			} else if (nowDay != lastSignedDay) {
+			} else if (nowDay != lastSignedDay || nowYear != lastSignedYear) {
 				PlayerPrefs.SetInt("signed_days", 1);
 				PlayerPrefs.SetString("sign_date", DateTime.Now.ToString());
 			}

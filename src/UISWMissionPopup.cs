@@ -88,8 +88,10 @@ public class UISWMissionPopup : MonoBehaviour
         mainPanel.SetActive(true);
         dailyPanel.SetActive(false);
 
-        // Reopening the popup unlocks the collect buttons even if a previous fly-in was cut short.
-        buttonControl = true;
+        // Reopening the popup unlocks the collect buttons once no icons are left. A fly-in cut
+        // short goes on in Update; a destroy wait cut short starts again here.
+        buttonControl = presentIconCoin == null && presentIconDiamond == null;
+        if (!buttonControl && !animationStart) destoryClon();
     }
 
     /// <summary>
@@ -528,8 +530,8 @@ public class UISWMissionPopup : MonoBehaviour
 
     void Signal_MissionReceive(UIButton button)
     {
-        // buttonControl blocks repeated taps until the fly-in finishes. OnEnable also clears the
-        // block when the popup is reopened.
+        // buttonControl blocks repeated taps until the fly-in finishes, or at once when no fly-in
+        // starts. OnEnable also clears the block when the popup is reopened with no icons left.
         if (!buttonControl) return;
 
         OnTheRunInterfaceSounds.Instance.SendMessage("PlayGeneralInterfaceSound", OnTheRunInterfaceSounds.InterfaceSoundsType.Click); // Click sound
@@ -555,6 +557,7 @@ public class UISWMissionPopup : MonoBehaviour
                 ReceivePresentDaily(dailyMission3, buttonParent);
                 break;
         }
+        if (!animationStart) buttonControl = true;
 
 
 
@@ -634,8 +637,7 @@ public class UISWMissionPopup : MonoBehaviour
 
     void ReceiveItem(SuperWingsMissionManager.swMissionAward awardType, int awardAmt)
     {
-        // Only shield, transform and turbo are granted here. Other reward types are ignored by
-        // this method.
+        // Props are granted here: shield, transform, turbo, heart and revive.
         if (awardType == SuperWingsMissionManager.swMissionAward.props1_shield)
         {
             PropsManager.Instance.AddProps(PropsManager.propsType.PROTECT, awardAmt);
@@ -647,6 +649,14 @@ public class UISWMissionPopup : MonoBehaviour
         else if (awardType == SuperWingsMissionManager.swMissionAward.props2_turbo)
         {
             PropsManager.Instance.AddProps(PropsManager.propsType.TURBO, awardAmt);
+        }
+        else if (awardType == SuperWingsMissionManager.swMissionAward.heart)
+        {
+            PropsManager.Instance.AddProps(PropsManager.propsType.HEART, awardAmt);
+        }
+        else if (awardType == SuperWingsMissionManager.swMissionAward.props4_revive)
+        {
+            PropsManager.Instance.AddProps(PropsManager.propsType.REVIVE, awardAmt);
         }
     }
 
@@ -678,7 +688,9 @@ public class UISWMissionPopup : MonoBehaviour
     void creatPresentIconCoin(GameObject icon) 
 	{
         // Each call builds a fresh set of iconSize clones at the source icon's position, 0.6 of
-        // its scale, parented to this popup. They stay hidden until Update releases them.
+        // its scale, parented to this popup. They stay hidden until Update releases them. A second
+        // coin slot of the same mission flies the clones already made.
+        if (presentIconCoin != null) return;
         presentIconCoin = new GameObject[iconSize];
 		for (int i = 0; i < iconSize; i++) 
 		{
@@ -699,6 +711,7 @@ public class UISWMissionPopup : MonoBehaviour
 
     void creatPresentIconDiamond(GameObject icon)
     {
+        if (presentIconDiamond != null) return;
         presentIconDiamond = new GameObject[iconSize];
         for (int i = 0; i < iconSize; i++)
         {
@@ -798,8 +811,8 @@ public class UISWMissionPopup : MonoBehaviour
         presentIconCoin = null;
         presentIconDiamond = null;
 
-        // Collect buttons are unlocked only here, after the clones are destroyed. Another reward
-        // therefore cannot start while a previous fly-in still owns the icon arrays.
+        // Collect buttons that started a fly-in are unlocked only here, after the clones are
+        // destroyed. Another reward therefore cannot start while a fly-in still owns the arrays.
         buttonControl = true; 
     }
 }

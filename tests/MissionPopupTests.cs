@@ -121,6 +121,38 @@ public class MissionPopupTests : SceneTest
     }
 
     [Fact]
+    public void CollectingAMainMissionOfPropsOnlyGrantsEachAndLeavesTheButtonsFree()
+    {
+        PlayerPrefs.SetInt("mission_main_1_progress", 3);
+        PlayerPrefs.SetInt("mission_daily_2_progress", 50);
+        Build();
+        SuperWingsMissionManager.SuperWingsMission mission =
+            SuperWingsMissionManager.Instance.getMission(SuperWingsMissionManager.swMissionCategory.main, 1);
+        mission.awardType1 = SuperWingsMissionManager.swMissionAward.heart;
+        mission.awardAmt1 = 2;
+        mission.awardType2 = SuperWingsMissionManager.swMissionAward.props4_revive;
+        try
+        {
+            Tap("main/mission/buttons/buttonFinish");
+            Assert.Equal(2, PlayerPrefs.GetInt("props_HEART"));
+            Assert.Equal(1, PlayerPrefs.GetInt("props_REVIVE"));
+            Assert.Equal(1, PlayerPrefs.GetInt("props_TURBO"));
+            Assert.Equal(0, PlayerPrefs.GetInt("coins"));
+            Assert.Empty(Clones());
+
+            Tap("tabDaily");
+            Tap("daily/mission2/buttons/buttonFinish");
+            Assert.Equal(500, PlayerPrefs.GetInt("coins"));
+        }
+        finally
+        {
+            mission.awardType1 = SuperWingsMissionManager.swMissionAward.coin;
+            mission.awardAmt1 = 1000;
+            mission.awardType2 = SuperWingsMissionManager.swMissionAward.props1_shield;
+        }
+    }
+
+    [Fact]
     public void CollectingADailyMissionPaysItsAwardAndShowsItReceived()
     {
         PlayerPrefs.SetInt("mission_daily_3_progress", 1);

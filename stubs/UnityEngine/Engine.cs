@@ -119,6 +119,11 @@ namespace UnityEngine
             coroutines.Add(new Pending(owner, null, routine, time + (wait == null ? 0 : wait.seconds)));
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            coroutines.RemoveAll(pending => pending.owner == owner);
+        }
+
         // Destroys every object, as loading an empty scene does.
         public static void Clear()
         {

@@ -66,12 +66,16 @@ namespace UnityEngine
             }
         }
 
+        // As in Unity, switching an object off also stops its coroutines.
         void Sleep()
         {
             foreach (Component component in components)
             {
                 if (component is MonoBehaviour behaviour)
+                {
                     behaviour.enabledState = false;
+                    Engine.StopCoroutines(behaviour);
+                }
             }
             foreach (Transform child in transform.children)
                 child.gameObject.Sleep();
