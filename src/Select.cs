@@ -97,7 +97,7 @@ public class Select : MonoBehaviour
         // In the level-select scenes this also resets both level rows to level 1 and the row state
         // to content. It then fires the start button's hover event so its highlight matches the
         // frame.
-        if(num==25 || num == 26)
+        if(num == (int)FocusFrame.storyLevel || num == (int)FocusFrame.endlessLevel)
         {
             levelUpOrDownFrame = LevelUpOrDownFrame.content;
             noFocusFrameStory = NoFocusFrameStory.level1_story;
@@ -153,7 +153,7 @@ public class Select : MonoBehaviour
         // title.
         if (isChangeKeyPressDir && levelUpOrDownFrame == LevelUpOrDownFrame.content)
         {
-            if (num == 25)
+            if (num == (int)FocusFrame.storyLevel)
             {
                 switch (noFocusFrameStory)
                 {
@@ -202,7 +202,7 @@ public class Select : MonoBehaviour
                         break;
                 }
             }
-            else if (num == 26)
+            else if (num == (int)FocusFrame.endlessLevel)
             {
                 switch (noFocusFrameEndless)
                 {
@@ -248,7 +248,7 @@ public class Select : MonoBehaviour
                         break;
                 }
             }
-            else if (num == 13)
+            else if (num == (int)FocusFrame.ingame)
             {
                 // Scene 13 passes left-down to gameplay instead of moving the frame. The four sdk
                 // flags are set together so exactly one direction state is active.
@@ -286,12 +286,12 @@ public class Select : MonoBehaviour
             // Inactive matches are skipped so a later entry for the same scene can be chosen.
             for (int i = 0; i < ParentFunction._left_Dict.Count; i++)
             {
-                _list __Value = ParentFunction._left_Dict[i];
-                if (__Value.scene == num)
+                _list link = ParentFunction._left_Dict[i];
+                if (link.scene == num)
                 {
-                    if (__Value.button.activeInHierarchy)
+                    if (link.button.activeInHierarchy)
                     {
-                        ParentFunction.onLeft = __Value.button;
+                        ParentFunction.onLeft = link.button;
                         transform.SetParent(ParentFunction.onLeft.transform);
                         transform.localPosition = new Vector3(
                             ParentFunction.onLeft.GetComponent<ButtonFunction>().posX,
@@ -338,7 +338,7 @@ public class Select : MonoBehaviour
         ParentFunction = gameObject.GetComponentInParent<ButtonFunction>();
         if (isChangeKeyPressDir && levelUpOrDownFrame == LevelUpOrDownFrame.content)
         {
-            if (num == 25)
+            if (num == (int)FocusFrame.storyLevel)
             {
                 switch (noFocusFrameStory)
                 {
@@ -383,7 +383,7 @@ public class Select : MonoBehaviour
                         break;
                 }
             }
-            else if (num == 26)
+            else if (num == (int)FocusFrame.endlessLevel)
             {
                 switch (noFocusFrameEndless)
                 {
@@ -427,7 +427,7 @@ public class Select : MonoBehaviour
                 }
 
             }
-            else if (num == 13)
+            else if (num == (int)FocusFrame.ingame)
             {
                 // Scene 13 passes right-down to gameplay. Exactly one sdk flag is left true.
                 gameplayManager.sdkLeftDownFlag = false;
@@ -466,12 +466,12 @@ public class Select : MonoBehaviour
             // first such entry wins.
             for (int i = 0; i < ParentFunction._right_Dict.Count; i++)
             {
-                _list __Value = ParentFunction._right_Dict[i];
-                if (__Value.scene == num)
+                _list link = ParentFunction._right_Dict[i];
+                if (link.scene == num)
                 {
-                    if (__Value.button.activeInHierarchy)
+                    if (link.button.activeInHierarchy)
                     {
-                        ParentFunction.onRight = __Value.button;
+                        ParentFunction.onRight = link.button;
                         transform.SetParent(ParentFunction.onRight.transform);
                         transform.localPosition = new Vector3(
                             ParentFunction.onRight.GetComponent<ButtonFunction>().posX,
@@ -519,7 +519,7 @@ public class Select : MonoBehaviour
 
         if (isChangeKeyPressDir)
         {
-            if(num==25 || num == 26)
+            if(num == (int)FocusFrame.storyLevel || num == (int)FocusFrame.endlessLevel)
             {
                 if(levelUpOrDownFrame == LevelUpOrDownFrame.content)
                 {
@@ -554,12 +554,12 @@ public class Select : MonoBehaviour
             // Matches on num plus an active button. The first hit wins.
             for (int i = 0; i < ParentFunction._up_Dict.Count; i++)
             {
-                _list __Value = ParentFunction._up_Dict[i];
-                if (__Value.scene == num)
+                _list link = ParentFunction._up_Dict[i];
+                if (link.scene == num)
                 {
-                    if (__Value.button.activeInHierarchy)
+                    if (link.button.activeInHierarchy)
                     {
-                        ParentFunction.onUp = __Value.button;
+                        ParentFunction.onUp = link.button;
                         transform.SetParent(ParentFunction.onUp.transform);
                         transform.localPosition = new Vector3(
                             ParentFunction.onUp.GetComponent<ButtonFunction>().posX,
@@ -595,7 +595,7 @@ public class Select : MonoBehaviour
 
         if (isChangeKeyPressDir)
         {
-            if (num == 25 || num == 26)
+            if (num == (int)FocusFrame.storyLevel || num == (int)FocusFrame.endlessLevel)
             {
                 if (levelUpOrDownFrame == LevelUpOrDownFrame.title)
                 {
@@ -631,7 +631,7 @@ public class Select : MonoBehaviour
             // With no single-scene link, scenes 25 and 26 put the frame back on the level last
             // chosen in the row. Unlike left and right, this takes position and scale from that
             // level button itself and fires no hover event.
-            if (num == 25)
+            if (num == (int)FocusFrame.storyLevel)
             {
                 switch (noFocusFrameStory)
                 {
@@ -671,7 +671,7 @@ public class Select : MonoBehaviour
                         break;
                 }
             }
-            else if (num == 26)
+            else if (num == (int)FocusFrame.endlessLevel)
             {
                 switch (noFocusFrameEndless)
                 {
@@ -717,12 +717,12 @@ public class Select : MonoBehaviour
 				// active button.
 				for (int i = 0; i < ParentFunction._down_Dict.Count; i++)
 				{
-					_list __Value = ParentFunction._down_Dict[i];
-					if (__Value.scene == num)
+					_list link = ParentFunction._down_Dict[i];
+					if (link.scene == num)
 					{
-						if(__Value.button.activeInHierarchy)
+						if(link.button.activeInHierarchy)
 						{
-							ParentFunction.onDown = __Value.button;
+							ParentFunction.onDown = link.button;
 							transform.SetParent(ParentFunction.onDown.transform);
 							transform.localPosition = new Vector3(
 								ParentFunction.onDown.GetComponent<ButtonFunction>().posX,
