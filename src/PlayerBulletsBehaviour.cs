@@ -24,8 +24,7 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 		
 		if(objectDamage==null)
 		{
-			GameObject policeTemp = null;
-			policeTemp = GameObject.FindGameObjectWithTag("Police");
+			GameObject policeTemp = GameObject.FindGameObjectWithTag("Police");
 			if(policeTemp!=null)
 			{
 				// Looked up once per bullet; with no police object in the scene, objectDamage
@@ -59,8 +58,8 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 		{
 			Instantiate(hitExplorsion,transform.position,Quaternion.identity);
 			
-			OpponentKinematics tempTra = other.gameObject.gameObject.GetComponent<OpponentKinematics>();
-            OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(base.gameObject.transform.position, OnTheRunObjectsPool.ObjectType.Explosion);
+			OpponentKinematics tempTra = other.gameObject.GetComponent<OpponentKinematics>();
+            OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(transform.position, OnTheRunObjectsPool.ObjectType.Explosion);
 			tempTra.SendMessage("OnOpponentDestroyed");
 			CancelInvoke();
 			if(gameObject.transform.parent)
@@ -73,7 +72,7 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 				objectDamage.setDamagedFlag(true);
 			Instantiate(hitExplorsion,transform.position,Quaternion.identity);
 			
-			OpponentKinematics tempPolice = other.gameObject.gameObject.GetComponent<OpponentKinematics>();
+			OpponentKinematics tempPolice = other.gameObject.GetComponent<OpponentKinematics>();
 			
 			if(tempPolice.HealthPoint > 0)
 			{
@@ -95,7 +94,7 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 					
 					tempPolice.SendMessage("ActivateBossBigBang");
 					
-					OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(base.gameObject.transform.position, OnTheRunObjectsPool.ObjectType.Explosion);	
+					OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(transform.position, OnTheRunObjectsPool.ObjectType.Explosion);	
 					
 					
 					OnTheRunSingleRunMissions.Instance.CurrStars=1;

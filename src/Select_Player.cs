@@ -158,8 +158,6 @@ public class Select_Player : MonoBehaviour
         {
             return;
         }
-        functionClicks[_number].GetComponent<UIButton>();
-     
         functionClicks[_number].onReleaseEvent(functionClicks[_number]);
 
 

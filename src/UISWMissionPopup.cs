@@ -157,7 +157,7 @@ public class UISWMissionPopup : MonoBehaviour
         rate.GetComponent<UITextField>().text = mission.Progress + "/" + mission.counter;
         // The fill bar is 75 units wide at full progress. Progress 3 of counter 6 gives an x scale
         // of 37.5. The y scale is kept.
-        currentRateBar.localScale = new Vector3(75 * (float)mission.Progress / (float)mission.counter, currentRateBar.localScale.y);
+        currentRateBar.localScale = new Vector3(75 * (float)mission.Progress / mission.counter, currentRateBar.localScale.y);
 
         if (mission.awardType1 == SuperWingsMissionManager.swMissionAward.coin)
         {
@@ -251,7 +251,7 @@ public class UISWMissionPopup : MonoBehaviour
         rate.GetComponent<UITextField>().text = mission.Progress + "/" + mission.counter;
 
         // The fill bar uses the same 75-unit full width as the daily rows.
-        currentRateBar.localScale = new Vector3(75 * (float)mission.Progress / (float)mission.counter, currentRateBar.localScale.y);
+        currentRateBar.localScale = new Vector3(75 * (float)mission.Progress / mission.counter, currentRateBar.localScale.y);
 
         // With no third reward, the two remaining items are shifted to re-center the row. Slot 2
         // is checked after this, so its position is set last.
@@ -734,8 +734,7 @@ public class UISWMissionPopup : MonoBehaviour
             // The mission panels are rebuilt every frame while icons fly. This lets the Received
             // state and red points change as soon as collection starts.
             ResetMission();
-            float f_deltaTime = TimeManager.Instance.MasterSource.DeltaTime;
-            timer += f_deltaTime;
+            timer += TimeManager.Instance.MasterSource.DeltaTime;
             // Ticks happen every 0.1 s of master time. Subtracting 0.1 instead of zeroing keeps
             // the leftover, so the ten icons leave about a second apart in total even when frames
             // are uneven.
