@@ -24,12 +24,12 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 		
 		if(objectDamage==null)
 		{
-			GameObject policeTemp = GameObject.FindGameObjectWithTag("Police");
-			if(policeTemp!=null)
+			GameObject police = GameObject.FindGameObjectWithTag("Police");
+			if(police!=null)
 			{
 				// Looked up once per bullet; with no police object in the scene, objectDamage
 				// stays null and every later use is skipped.
-				objectDamage = policeTemp.transform.Find("BossTargetPoint").GetComponent<damage>();
+				objectDamage = police.transform.Find("BossTargetPoint").GetComponent<damage>();
 			}
 		}
 	}
@@ -58,9 +58,9 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 		{
 			Instantiate(hitExplorsion,transform.position,Quaternion.identity);
 			
-			OpponentKinematics tempTra = other.gameObject.GetComponent<OpponentKinematics>();
+			OpponentKinematics traffic = other.gameObject.GetComponent<OpponentKinematics>();
             OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(transform.position, OnTheRunObjectsPool.ObjectType.Explosion);
-			tempTra.SendMessage("OnOpponentDestroyed");
+			traffic.SendMessage("OnOpponentDestroyed");
 			CancelInvoke();
 			if(gameObject.transform.parent)
 				Destroy (gameObject.transform.parent.gameObject);
@@ -72,27 +72,27 @@ public class PlayerBulletsBehaviour : MonoBehaviour
 				objectDamage.setDamagedFlag(true);
 			Instantiate(hitExplorsion,transform.position,Quaternion.identity);
 			
-			OpponentKinematics tempPolice = other.gameObject.GetComponent<OpponentKinematics>();
+			OpponentKinematics police = other.gameObject.GetComponent<OpponentKinematics>();
 			
-			if(tempPolice.HealthPoint > 0)
+			if(police.HealthPoint > 0)
 			{
 				// A damage of zero or below still takes one point per hit, so the boss can always
 				// be killed.
 				if(damage>0.0f)
 				{
-					tempPolice.HealthPoint -= damage;
+					police.HealthPoint -= damage;
 				}
 				else
 				{
-					tempPolice.HealthPoint --;
+					police.HealthPoint --;
 				}
 
 				// Only a hit that brings health from above zero to zero or below ends the run;
 				// later hits on a dead boss skip this block.
-				if(tempPolice.HealthPoint<=0)
+				if(police.HealthPoint<=0)
 				{
 					
-					tempPolice.SendMessage("ActivateBossBigBang");
+					police.SendMessage("ActivateBossBigBang");
 					
 					OnTheRunEffectsSounds.Instance.PlayFxSoundInPosition(transform.position, OnTheRunObjectsPool.ObjectType.Explosion);	
 					

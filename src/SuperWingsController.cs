@@ -303,7 +303,7 @@ public class SuperWingsController : MonoBehaviour {
 
             // Price type "low" selects the cheaper pricing. Any other value uses the default
             // tables.
-            string tempType = OnTheRunDataLoader.Instance.GetPriceType();
+            string priceType = OnTheRunDataLoader.Instance.GetPriceType();
 
 			switch(OnTheRunGameplay.Instance.CurrentCarId) {
 				case OnTheRunGameplay.CarId.jett:
@@ -313,7 +313,7 @@ public class SuperWingsController : MonoBehaviour {
 						price = jettUpgrade[0] + (playerLevel) * jettUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             // Convert.ToInt32 rounds to the nearest integer, and exact halves go
                             // to the even neighbour.
@@ -321,7 +321,7 @@ public class SuperWingsController : MonoBehaviour {
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             // The tier-2 tables have five entries, one for each level 5-9. Any
                             // level in that range indexes them safely.
@@ -340,13 +340,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = dizzyUpgrade[0] + (playerLevel) * dizzyUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = dizzyUpgrade_l[playerLevel - 5];
                         }
@@ -363,13 +363,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = donnieUpgrade[0] + (playerLevel) * donnieUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = donnieUpgrade_l[playerLevel - 5];
                         }
@@ -386,13 +386,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = jeromeUpgrade[0] + (playerLevel) * jeromeUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = jeromeUpgrade_l[playerLevel - 5];
                         }
@@ -410,13 +410,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = albertUpgrade[0] + (playerLevel) * albertUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = albertUpgrade_l[playerLevel - 5];
                         }
@@ -434,7 +434,7 @@ public class SuperWingsController : MonoBehaviour {
                         price = belloUpgrade[0] + (playerLevel) * belloUpgrade[1];
                         PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
@@ -442,7 +442,7 @@ public class SuperWingsController : MonoBehaviour {
                     }
                     else if (playerLevel < 10)
                     {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = belloUpgrade_l[playerLevel - 5];
                         }
@@ -459,13 +459,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = miraUpgrade[0] + (playerLevel) * miraUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = miraUpgrade_l[playerLevel - 5];
                         }
@@ -482,13 +482,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = paulUpgrade[0] + (playerLevel) * paulUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = paulUpgrade_l[playerLevel - 5];
                         }
@@ -505,13 +505,13 @@ public class SuperWingsController : MonoBehaviour {
 						price = tonyUpgrade[0] + (playerLevel) * tonyUpgrade[1];
 						PU[0] = 1;
 
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = Convert.ToInt32(price * 0.6);
                            
                         }
 					} else if (playerLevel < 10) {
-                        if (tempType.Equals("low"))
+                        if (priceType.Equals("low"))
                         {
                             price = tonyUpgrade_l[playerLevel - 5];
                         }
